@@ -8,12 +8,9 @@ using System.Runtime.InteropServices;
 using System.Threading;
 using System.Windows.Forms;
 using System.IO;
-using PublicInformation;
 using Microsoft.VisualBasic;
 using DM_TOOLS_USART;
 using System.IO.Ports;
-using static DM_TOOLS_USART.dataPRASE;
-using Zero.Graph;
 using System.Diagnostics;
 
 namespace IAP_Download_USART

@@ -8,7 +8,6 @@ using System.IO.Ports;
 using ZhengJuyin.UI;
 using dmactool;
 using System.Drawing.Drawing2D;
-using IAP_Download_USART.property;
 
 namespace IAP_Download_USART
 {
@@ -41,7 +40,7 @@ namespace IAP_Download_USART
                         }
                         // Any exception from here on drops only this frame. Its 16 bytes are
                         // already removed from the FIFO, so the loop still advances.
-                        canFream = (CAN_Fream)tocan.BytesToStruct(canBuf, typeof(CAN_Fream));
+                        canFream = (CAN_Fream)BytesToStuct(canBuf, typeof(CAN_Fream));
                         #region 电机反馈帧解码
                         // A feedback frame must come from the master ID, carry exactly 6 data
                         // bytes and name the slave ID in data[0]. The length is compared as a

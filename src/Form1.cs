@@ -185,6 +185,9 @@ namespace IAP_Download_USART
 
         //FIFO（CAN 16MB缓存）
         DM_TOOLS_USART.FIFO canRxFIFO = new DM_TOOLS_USART.FIFO(16 * 1024 * 1024);
+        //FIFO（串口文本与校准数据缓存）
+        static DM_TOOLS_USART.FIFO serialPortRxFIFO = new DM_TOOLS_USART.FIFO(16 * 1024 * 1024);
+        DM_TOOLS_USART.FIFO calibrationFIFO = new DM_TOOLS_USART.FIFO(16 * 1024 * 1024);
 
         //CAN数据
         private float _pos = 0.0f;
