@@ -1,0 +1,222 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using IAP_Download_USART;
+using Xunit;
+
+[CollectionDefinition("Form1")]
+public class Form1Collection : ICollectionFixture<FormFixture> { }
+
+/// <summary>
+/// One Form1 for the whole run, shown on its own UI thread (closing it would end the process).
+/// Tests reach its private controls and handlers by name, as the designer wires them.
+/// </summary>
+public class FormFixture
+{
+    public readonly Form1 Form;
+    const BindingFlags Any = BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic;
+
+    public FormFixture()
+    {
+        Form1 form = null;
+        ManualResetEventSlim shown = new ManualResetEventSlim();
+        Thread ui = new Thread(() =>
+        {
+            form = new Form1();
+            form.Shown += (s, e) => shown.Set();
+            Application.Run(form);
+        });
+        ui.SetApartmentState(ApartmentState.STA);
+        ui.IsBackground = true;
+        ui.Start();
+        // Form1_Load says "无可用串口" when the machine has no serial port at all.
+        Assert.True(Wait(() => { if (!shown.IsSet) CloseMessageBox(); return shown.IsSet; }, 60000));
+        Form = form;
+        // Later tests open ports and clear the box, so the start state is kept here.
+        foreach (string name in new[] { "comboBoxBaudrate", "DataBit", "StopBit", "CheckBit", "polepairs", "textBox_receive" })
+        {
+            AtStart[name] = Text(name);
+        }
+    }
+
+    public readonly Dictionary<string, string> AtStart = new Dictionary<string, string>();
+
+    public T Get<T>(string name)
+    {
+        return (T)typeof(Form1).GetField(name, Any).GetValue(Form);
+    }
+
+    public void Set(string name, object value)
+    {
+        Ui(() => typeof(Form1).GetField(name, Any).SetValue(Form, value));
+    }
+
+    public void Ui(Action action)
+    {
+        Form.Invoke(action);
+    }
+
+    public T Ui<T>(Func<T> func)
+    {
+        return (T)Form.Invoke(func);
+    }
+
+    /// <summary>Runs a handler on the UI thread without waiting, for handlers that may show a box.</summary>
+    public void Post(string handler, EventArgs e = null)
+    {
+        MethodInfo method = typeof(Form1).GetMethod(handler, Any);
+        Form.BeginInvoke(new Action(() => method.Invoke(Form, new object[] { null, e ?? EventArgs.Empty })));
+    }
+
+    public void Call(string handler, EventArgs e = null)
+    {
+        MethodInfo method = typeof(Form1).GetMethod(handler, Any);
+        Ui(() => method.Invoke(Form, new object[] { null, e ?? EventArgs.Empty }));
+    }
+
+    public object Invoke(string method, params object[] args)
+    {
+        return Ui(() => typeof(Form1).GetMethod(method, Any).Invoke(Form, args));
+    }
+
+    public void Click(string button)
+    {
+        Button b = Get<Button>(button);
+        Form.BeginInvoke(new Action(b.PerformClick));
+    }
+
+    public string Text(string control)
+    {
+        Control c = Get<Control>(control);
+        return Ui(() => c.Text);
+    }
+
+    public void SetText(string control, string text)
+    {
+        Control c = Get<Control>(control);
+        Ui(() => c.Text = text);
+    }
+
+    public static bool Wait(Func<bool> condition, int timeoutMs)
+    {
+        Stopwatch watch = Stopwatch.StartNew();
+        while (watch.ElapsedMilliseconds < timeoutMs)
+        {
+            if (condition())
+            {
+                return true;
+            }
+            Thread.Sleep(20);
+        }
+        return condition();
+    }
+
+    /// <summary>Closes the first open message box and returns its text, or null when none is open.</summary>
+    public static string CloseMessageBox()
+    {
+        Form box;
+        try
+        {
+            box = Application.OpenForms.Cast<Form>().ToList().FirstOrDefault(f => f.GetType().Name == "MessageBoxForm" && f.IsHandleCreated);
+        }
+        catch (InvalidOperationException)
+        {
+            return null;
+        }
+        if (box == null)
+        {
+            return null;
+        }
+        string text = (string)box.GetType().GetField("msgbox_text", Any).GetValue(box);
+        box.BeginInvoke(new MethodInvoker(box.Close));
+        Wait(() => !Application.OpenForms.Cast<Form>().ToList().Contains(box), 5000);
+        return text;
+    }
+
+    public static string WaitMessageBox(int timeoutMs)
+    {
+        string text = null;
+        Wait(() => (text = CloseMessageBox()) != null, timeoutMs);
+        return text;
+    }
+
+    /// <summary>Opens the port of a device stand-in through the port list and the open button.</summary>
+    public void Open(Device device)
+    {
+        Call("buttonFresh_Click");
+        ComboBox ports = Get<ComboBox>("comboBoxPort");
+        Ui(() => ports.SelectedItem = device.Port);
+        Assert.Equal(device.Port, Ui(() => (string)ports.SelectedItem));
+        Call("buttonOpenPort_Click");
+        Assert.True(Ui(() => Get<System.IO.Ports.SerialPort>("serialPort").IsOpen));
+    }
+
+    public void Close()
+    {
+        if (Ui(() => Get<System.IO.Ports.SerialPort>("serialPort").IsOpen))
+        {
+            Call("buttonOpenPort_Click");
+        }
+    }
+}
+
+/// <summary>
+/// The drive stand-in of stubs/device behind its own socat pty pair, linked as /dev/ttyUSB&lt;n&gt;.
+/// </summary>
+public sealed class Device : IDisposable
+{
+    public readonly string Port;
+    public readonly List<string> Log = new List<string>();
+    readonly Process socat;
+    readonly Process device;
+    static int next = 10;
+
+    public static string Root
+    {
+        get
+        {
+            string dir = AppDomain.CurrentDomain.BaseDirectory;
+            while (!Directory.Exists(Path.Combine(dir, "stubs")))
+            {
+                dir = Path.GetDirectoryName(dir);
+            }
+            return dir;
+        }
+    }
+
+    public Device(string options = "")
+    {
+        int n = Interlocked.Increment(ref next);
+        Port = "/dev/ttyUSB" + n;
+        string end = Path.Combine(Path.GetTempPath(), "drive" + n + "-" + Process.GetCurrentProcess().Id);
+        socat = Process.Start(new ProcessStartInfo("socat", "pty,raw,echo=0,link=" + Port + " pty,raw,echo=0,link=" + end) { UseShellExecute = false });
+        Assert.True(FormFixture.Wait(() => File.Exists(Port) && File.Exists(end), 5000));
+        ProcessStartInfo info = new ProcessStartInfo("mono", Path.Combine(Root, "stubs/device/bin/Debug/net48/device.exe") + " " + end + " " + options)
+        {
+            UseShellExecute = false,
+            RedirectStandardOutput = true
+        };
+        device = Process.Start(info);
+        device.OutputDataReceived += (s, e) => { if (e.Data != null) lock (Log) Log.Add(e.Data); };
+        device.BeginOutputReadLine();
+        Assert.True(WaitLog(line => line.StartsWith("device ready"), 10000));
+    }
+
+    public bool WaitLog(Func<string, bool> match, int timeoutMs)
+    {
+        return FormFixture.Wait(() => { lock (Log) return Log.Any(match); }, timeoutMs);
+    }
+
+    public void Dispose()
+    {
+        try { device.Kill(); } catch (InvalidOperationException) { }
+        try { socat.Kill(); } catch (InvalidOperationException) { }
+        device.WaitForExit(2000);
+        socat.WaitForExit(2000);
+    }
+}
