@@ -357,7 +357,7 @@ namespace IAP_Download_USART
             busRxSpeed.Text = "0%";
             busTxSpeed.Text = "0%";
             RxProgressBar.Value = 0;
-            RxProgressBar.Value = 0;
+            TxProgressBar.Value = 0;
             label_RX.Text = "0";
             label_TX.Text = "0";
         }

@@ -459,7 +459,7 @@ namespace IAP_Download_USART
             if (serialPort.IsOpen)
             {
                 // Only the first byte is written, a single-byte command with no CAN framing.
-                byte[] cmd = new byte[] { 0x6d, 0x00 };
+                byte[] cmd = new byte[] { 0x1b, 0x00 };
                 serialPort.Write(cmd, 0, 1);
             }
             else
@@ -479,9 +479,8 @@ namespace IAP_Download_USART
         {
             if (serialPort.IsOpen)
             {
-                // Writes only 0x1b, the same byte that starts SendCalibrateData and
-                // ReadVesion_Click.
-                byte[] cmd = new byte[] { 0x1b, 0 };
+                // Writes only 0x6d ('m'), the drive's motor-mode command.
+                byte[] cmd = new byte[] { 0x6d, 0 };
                 serialPort.Write(cmd, 0, 1);
             }
             else
