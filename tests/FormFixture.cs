@@ -58,25 +58,31 @@ public class FormFixture
 
     public void Ui(Action action)
     {
-        Form.Invoke(action);
+        Ui(() => { action(); return true; });
     }
 
+    /// <summary>Runs on the UI thread; fails instead of hanging when a message box holds it.</summary>
     public T Ui<T>(Func<T> func)
     {
-        return (T)Form.Invoke(func);
+        IAsyncResult result = Form.BeginInvoke(func);
+        if (!result.AsyncWaitHandle.WaitOne(30000))
+        {
+            throw new TimeoutException("UI thread held by: " + CloseMessageBox());
+        }
+        return (T)Form.EndInvoke(result);
     }
 
     /// <summary>Runs a handler on the UI thread without waiting, for handlers that may show a box.</summary>
     public void Post(string handler, EventArgs e = null)
     {
         MethodInfo method = typeof(Form1).GetMethod(handler, Any);
-        Form.BeginInvoke(new Action(() => method.Invoke(Form, new object[] { null, e ?? EventArgs.Empty })));
+        Form.BeginInvoke(new Action(() => method.Invoke(Form, new object[] { null, e })));
     }
 
     public void Call(string handler, EventArgs e = null)
     {
         MethodInfo method = typeof(Form1).GetMethod(handler, Any);
-        Ui(() => method.Invoke(Form, new object[] { null, e ?? EventArgs.Empty }));
+        Ui(() => method.Invoke(Form, new object[] { null, e }));
     }
 
     public object Invoke(string method, params object[] args)
@@ -148,6 +154,8 @@ public class FormFixture
     /// <summary>Opens the port of a device stand-in through the port list and the open button.</summary>
     public void Open(Device device)
     {
+        Close();
+        device.Closing = Close;
         Call("buttonFresh_Click");
         ComboBox ports = Get<ComboBox>("comboBoxPort");
         Ui(() => ports.SelectedItem = device.Port);
@@ -180,18 +188,23 @@ public sealed class Device : IDisposable
     {
         get
         {
-            string dir = AppDomain.CurrentDomain.BaseDirectory;
-            while (!Directory.Exists(Path.Combine(dir, "stubs")))
+            DirectoryInfo dir = new DirectoryInfo(Path.GetDirectoryName(typeof(Device).Assembly.Location));
+            while (!Directory.Exists(Path.Combine(dir.FullName, "stubs")))
             {
-                dir = Path.GetDirectoryName(dir);
+                dir = dir.Parent;
             }
-            return dir;
+            return dir.FullName;
         }
     }
 
     public Device(string options = "")
     {
-        int n = Interlocked.Increment(ref next);
+        int n;
+        do
+        {
+            n = Interlocked.Increment(ref next);
+        }
+        while (File.Exists("/dev/ttyUSB" + n));
         Port = "/dev/ttyUSB" + n;
         string end = Path.Combine(Path.GetTempPath(), "drive" + n + "-" + Process.GetCurrentProcess().Id);
         socat = Process.Start(new ProcessStartInfo("socat", "pty,raw,echo=0,link=" + Port + " pty,raw,echo=0,link=" + end) { UseShellExecute = false });
@@ -212,8 +225,15 @@ public sealed class Device : IDisposable
         return FormFixture.Wait(() => { lock (Log) return Log.Any(match); }, timeoutMs);
     }
 
+    /// <summary>Closes the program's port before the stand-in goes away.</summary>
+    public Action Closing;
+
     public void Dispose()
     {
+        if (Closing != null)
+        {
+            Closing();
+        }
         try { device.Kill(); } catch (InvalidOperationException) { }
         try { socat.Kill(); } catch (InvalidOperationException) { }
         device.WaitForExit(2000);
