@@ -73,10 +73,10 @@ public class FormFixture
     }
 
     /// <summary>Runs a handler on the UI thread without waiting, for handlers that may show a box.</summary>
-    public void Post(string handler, EventArgs e = null)
+    public IAsyncResult Post(string handler, EventArgs e = null)
     {
         MethodInfo method = typeof(Form1).GetMethod(handler, Any);
-        Form.BeginInvoke(new Action(() => method.Invoke(Form, new object[] { null, e })));
+        return Form.BeginInvoke(new Action(() => method.Invoke(Form, new object[] { null, e })));
     }
 
     public void Call(string handler, EventArgs e = null)
