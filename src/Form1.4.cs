@@ -448,7 +448,7 @@ namespace IAP_Download_USART
         private void canSendbuttonFresh()
         {
             // Every control on this form gives the same InvokeRequired answer, so buttonFresh
-            // serves as the check for CANSend.
+            // serves as the check for SendCAN.
             if (buttonFresh.InvokeRequired)
             {
                 VOIDSetTextCallback dbtm = new VOIDSetTextCallback(canSendbuttonFresh);
@@ -457,9 +457,9 @@ namespace IAP_Download_USART
             }
             else
             {
-                CANSend.Text = "发送";
-                CANSend.BackColor = System.Drawing.SystemColors.Control;
-                CANSend.UseVisualStyleBackColor = true;
+                SendCAN.Text = "发送";
+                SendCAN.BackColor = System.Drawing.SystemColors.Control;
+                SendCAN.UseVisualStyleBackColor = true;
             }
         }
 
