@@ -653,7 +653,6 @@ namespace IAP_Download_USART
 
         private void canData_TextChanged(object sender, EventArgs e)
         {
-            // Runs on every edit so that _cansendata always follows the five MIT fields.
             ushort pos = this.float_to_uint(float.Parse(this.MIT_pos.Text), P_MIN, P_MAX, 16);
             ushort vel = this.float_to_uint(float.Parse(this.MIT_vel.Text), V_MIN, V_MAX, 12);
             ushort kp = this.float_to_uint(float.Parse(this.MIT_KP.Text), KP_MIN, KP_MAX, 12);
