@@ -870,6 +870,7 @@ namespace IAP_Download_USART
                         {
                             try
                             {
+                                _mode = 2;
                                 WriteALLMPThread = new Thread(new ThreadStart(WritrALLMPThreadProcSafe));
                                 WriteALLMPThread.Start();
                                 byte[] txbuff1 = new byte[2];
