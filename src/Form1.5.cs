@@ -204,7 +204,7 @@ namespace IAP_Download_USART
             {
                 this._readversion = true;
                 while (_listening) ;
-                if (this.serialPort.IsOpen)
+                if (this.serialPort.IsOpen && this.serialPort.BytesToRead > 0)
                 {
                     byte[] buffer = new byte[this.serialPort.BytesToRead + 0x400];
                     this.serialPort.Read(buffer, 0, this.serialPort.BytesToRead);
