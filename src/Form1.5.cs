@@ -292,15 +292,14 @@ namespace IAP_Download_USART
         }
         private void WriteAllParam_Click(object sender, EventArgs e)
         {
-            _WriteAllMPFlag = true;
             if (!serialPort.IsOpen)
             {
                 MessageBox.Show("请先打开串口！", "提示");
                 _WriteAllMPFlag = false;
                 return;
             }
-            // All seventeen control and tuning fields must be non-empty. Otherwise the write flag
-            // is cleared again.
+            // All seventeen control and tuning fields must be non-empty before the write flag is
+            // raised; DataAnalysis starts the write as soon as it sees the flag.
             if (POLE.Text == "" || GearRatio.Text == "" || ESC_ID.Text == "" || MST_ID.Text == ""
                 || CANTIMEOUT.Text == "" || UV_Value.Text == "" || OV_Value.Text == "" || OT_Value.Text == "" || OC_Value.Text == "" || MAX_SPD.Text == ""
                 || ACC_SPEED.Text == "" || DEC_SPEED.Text == "" || I_BW.Text == "" || KP_ASR.Text == "" || KP_APR.Text == "" || KI_APR.Text == "" || KI_ASR.Text == "")
@@ -316,10 +315,10 @@ namespace IAP_Download_USART
                 chec.Start();
                 return;
             }
+            _WriteAllMPFlag = true;
         }
         private void button11_Click(object sender, EventArgs e)//Write Debug Param //
         {
-            _WriteTuneMPFlag = true;
             if (!serialPort.IsOpen)
             {
                 MessageBox.Show("请先打开串口！", "提示");
@@ -336,8 +335,9 @@ namespace IAP_Download_USART
                     return;
                 });
                 chec.Start();
+                return;
             }
-
+            _WriteTuneMPFlag = true;
         }
         private void button3_Click(object sender, EventArgs e)//Read Control Param//ok
         {
@@ -370,8 +370,6 @@ namespace IAP_Download_USART
 
         private void button4_Click(object sender, EventArgs e)//Write Control Param//ok
         {
-            _WriteMPFlag = true;
-            _WriteAllMPFlag = true;
             if (!serialPort.IsOpen)
             {
                 MessageBox.Show("请先打开串口！", "提示");
@@ -379,8 +377,8 @@ namespace IAP_Download_USART
                 _WriteAllMPFlag = false;
                 return;
             }
-            // Only the twelve control fields are required here. The five tuning fields may be
-            // empty.
+            // Only the twelve control fields are required here, before the flags are raised. The
+            // five tuning fields may be empty.
             if (POLE.Text == "" || GearRatio.Text == "" || ESC_ID.Text == "" || MST_ID.Text == ""
                 || CANTIMEOUT.Text == "" || UV_Value.Text == "" || OV_Value.Text == "" || OT_Value.Text == "" || OC_Value.Text == "" || MAX_SPD.Text == ""
                 || ACC_SPEED.Text == "" || DEC_SPEED.Text == "")
@@ -395,6 +393,8 @@ namespace IAP_Download_USART
                 chec.Start();
                 return;
             }
+            _WriteMPFlag = true;
+            _WriteAllMPFlag = true;
         }
 
 
