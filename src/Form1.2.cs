@@ -662,6 +662,8 @@ namespace IAP_Download_USART
                 byte[] caldata = new byte[serialPort.BytesToRead + 1024];
 
                 /* 读串口----清空Buffer */
+                // Mono's Read waits for data even for 0 bytes and then throws TimeoutException.
+                if (serialPort.BytesToRead > 0)
                 serialPort.Read(caldata, 0, serialPort.BytesToRead);
 
                 /* 获取待校准电机极对数 */
