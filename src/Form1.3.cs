@@ -245,7 +245,9 @@ namespace IAP_Download_USART
                             try
                             {
                                 #region 使用互斥锁从FIFO中读取校准数据(MCU->PC)
-                                if (Monitor.TryEnter(calibrationFIFO) == true)
+                                // Waits for the lock: a frame parsed without reading it would be
+                                // the previous one again, and its counter ends the run as failed.
+                                if (Monitor.TryEnter(calibrationFIFO, Timeout.Infinite) == true)
                                 {
                                     try
                                     {
