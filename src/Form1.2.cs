@@ -721,10 +721,9 @@ namespace IAP_Download_USART
                     _calibrateFlag = true;
                     /* 清等待电机极对数标志 */
                     _waitCalNppFlag = false;
-                    // The box is shown on its own thread, so the handler returns at once and the
-                    // form is not blocked by it.
-                    Thread th = new Thread(() => MessageBox.Show("待校准电机极对数为：" + _npp, "提示"));
-                    th.Start();
+                    // The box is posted to the form's thread, so the handler returns at once. Under
+                    // Mono a box on its own thread can hang the form while it scrolls the receive box.
+                    BeginInvoke(new Action(() => MessageBox.Show("待校准电机极对数为：" + _npp, "提示")));
                 }
                 else
                 {

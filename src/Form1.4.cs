@@ -1056,9 +1056,14 @@ namespace IAP_Download_USART
                         {
                             if (calibrateDataReady == true)
                             {                      
+                                // Under Mono a second UI thread can take the X events the form's
+                                // thread waits for while it scrolls the receive box, which hangs it,
+                                // so the window is built and shown on the form's thread.
+                                this.Invoke(new Action(() => {
                                 calibration_wave framestructuresub = new calibration_wave (array, npp);
                                 framestructuresub.ChangeText += change_Text; //回传校准数据
                                 framestructuresub.ShowDialog(); //显示子窗口
+                                }));
                                 calibrateDataReady = false;
                             }
                         }
