@@ -40,9 +40,10 @@ namespace DM_TOOLS_USART.promptForm
                     PostMessage(dlg, WM_CLOSE, IntPtr.Zero, IntPtr.Zero);
                 }
             }
-            catch (DllNotFoundException)
+            catch (TypeLoadException)
             {
-                // Mono: the message box is a form listed in Application.OpenForms.
+                // Mono has no FindWindow (DllNotFoundException or EntryPointNotFoundException):
+                // the message box is a form listed in Application.OpenForms.
                 Form box = Application.OpenForms.Cast<Form>().ToList().FirstOrDefault(f => f.Text == closeState.Caption);
                 if (box != null)
                 {
