@@ -410,10 +410,6 @@ namespace IAP_Download_USART
                     {
                         /* 十六进制发送 */
                         byte[] sendBuf = HexToByte(stringIO);
-                        /* 记录已发送字节数 */
-                        nCount_Tx += sendBuf.Length;
-                        Setlabel_TXThread = new Thread(new ThreadStart(Setlabel_TXThreadProcSafe));
-                        Setlabel_TXThread.Start();
                         try
                         {
                             if (serialPort.IsOpen)
@@ -422,8 +418,15 @@ namespace IAP_Download_USART
                                 serialPort.Write(sendBuf, 0, sendBuf.Length);
                             }
                         }
-                        catch
-                        { }
+                        catch (Exception ex)
+                        {
+                            MessageBox.Show(ex.Message, "错误提示");
+                            return;
+                        }
+                        /* 记录已发送字节数 */
+                        nCount_Tx += sendBuf.Length;
+                        Setlabel_TXThread = new Thread(new ThreadStart(Setlabel_TXThreadProcSafe));
+                        Setlabel_TXThread.Start();
                     }
                 }
             }
@@ -631,9 +634,9 @@ namespace IAP_Download_USART
                         MessageBox.Show("button2_Click->lock (calibrationFIFO)", "button2_Click");
                 }
                 finally { }
-                // Convert.ToInt32 throws if polepairs holds something that is not a number. The
-                // value is replaced by the device reply if the handshake succeeds.
-                npp = Convert.ToInt32(polepairs.Text);
+                // npp is 0 if polepairs holds something that is not a number. The value is
+                // replaced by the device reply if the handshake succeeds.
+                int.TryParse(polepairs.Text, out npp);
                 #region
                 /* 波形图上的数据统统清空 */
                 /* UI界面内容：1.选中界面2为波形界面 2.x1,y1-y3列表全部都清空(不然会一直画之前的数据) 3.清空波形图上面数据点。*/
@@ -903,6 +906,7 @@ namespace IAP_Download_USART
                                                                                                             lock (serialPortRxFIFO)
                                                                                                             {
                                                                                                                 serialPortRxFIFO.WriteBuffer(buf, 0, pre_len);
+                                                                                                                TmpStr += Encoding.Default.GetString(buf, 0, pre_len);
                                                                                                             }
                                                                                                             // No closing 0x55, so this 0xAA was not a frame
                                                                                                             // start. The bytes before it have been sent as text.
@@ -1011,6 +1015,8 @@ namespace IAP_Download_USART
                                                                                 MessageBox.Show(ex.Message);
                                                                             if (_debug == true)
                                                                                 MessageBox.Show("calibrateFlag-出错啦啦啦！", "scomReceiveData");
+                                                                            // Leaves the reading section, so CloseCurrentPort need not wait.
+                                                                            _listening = false;
                                                                             continue;
                                                                         }
                                                                         Thread.Sleep(1);
@@ -1028,8 +1034,8 @@ namespace IAP_Download_USART
                                                                             _updatecount = 0;
                                                                             //结束升级状态
                                                                             _downloadmode = false;
-                                                                            progressBar1.Value = 0;
-                                                                            labelProcess.Text = "0.0%";
+                                                                            SetprogressBar1(0);
+                                                                            SetlabelProcess("0.0%");
                                                                             //下载状态复位
                                                                             saveReceiveData = "";
                                                                             // The box is shown on this thread, so reading stops

@@ -839,6 +839,7 @@ namespace IAP_Download_USART
             }
             catch (System.Exception ex)
             {
+                _download = false;
                 if (_debug)
                 {
                     MessageBox.Show(ex.Message);
@@ -893,7 +894,7 @@ namespace IAP_Download_USART
                 switch (serialPort.StopBits.ToString())
                 {
                     case "One":
-                        stopBit = 0;
+                        stopBit = 1;
                         break;
                     case "OnePointFive":
                         stopBit = 1.5;
@@ -907,9 +908,9 @@ namespace IAP_Download_USART
                 // Any parity other than None counts as one extra bit.
                 if (serialPort.Parity.ToString() == "None") { checkBit = 0; }
                 else { checkBit = 1; }
-                // For 8 data bits, stop bits One and no parity this gives 8. At 921600 baud the
-                // speed figures then assume 115200 bytes/s. "One" is counted as 0 here.
-                com_bit = serialPort.DataBits + stopBit + checkBit;
+                // With the start bit, 8 data bits, stop bits One and no parity give 10. At 921600
+                // baud the speed figures then assume 92160 bytes/s.
+                com_bit = 1 + serialPort.DataBits + stopBit + checkBit;
 
                 //按键变化
                 if (serialPort.IsOpen)
