@@ -339,7 +339,7 @@ namespace IAP_Download_USART
                                     _calibrateFlag = false;
                                     calibrate_count = 0;
                                     calibrateDataReady = true;
-                                    if (Monitor.TryEnter(serialPortRxFIFO, 1) == true)
+                                    if (Monitor.TryEnter(calibrationFIFO, Timeout.Infinite) == true)
                                     {
                                         try
                                         {
@@ -347,7 +347,7 @@ namespace IAP_Download_USART
                                         }
                                         finally
                                         {
-                                            Monitor.Exit(serialPortRxFIFO);
+                                            Monitor.Exit(calibrationFIFO);
                                         }
                                     }
                                     // Stop reading frames for this pass; any leftover bytes were
@@ -361,7 +361,7 @@ namespace IAP_Download_USART
                                     _calibrateFlag = false;
                                     try
                                     {
-                                        if (Monitor.TryEnter(serialPortRxFIFO, 1) == true)
+                                        if (Monitor.TryEnter(calibrationFIFO, Timeout.Infinite) == true)
                                         {
                                             try
                                             {
@@ -369,7 +369,7 @@ namespace IAP_Download_USART
                                             }
                                             finally
                                             {
-                                                Monitor.Exit(serialPortRxFIFO);
+                                                Monitor.Exit(calibrationFIFO);
                                             }
                                         }
                                     }
@@ -492,6 +492,7 @@ namespace IAP_Download_USART
                             }
                             catch (Exception ex)
                             {
+                                _sendMPFlag = false;
                                 if (_debug == true)
                                 {
                                     MessageBox.Show(ex.Message);
@@ -563,6 +564,7 @@ namespace IAP_Download_USART
                             }
                             catch (Exception ex)
                             {
+                                _MPreCalculateFlag = false;
                                 if (_debug == true)
                                 {
                                     MessageBox.Show(ex.Message);
@@ -698,17 +700,17 @@ namespace IAP_Download_USART
                             }
                             catch (Exception ex)
                             {
+                                _ReadAllMPFlag = false;
+                                if (_ReadTuneMPFlag == true)
+                                {
+                                    _ReadTuneMPFlag = false;
+                                }
+                                if (_ReadMPFlag == true)
+                                {
+                                    _ReadMPFlag = false;
+                                }
                                 if (_debug == true)
                                 {
-                                    _ReadAllMPFlag = false;
-                                    if (_ReadTuneMPFlag == true)
-                                    {
-                                        _ReadTuneMPFlag = false;
-                                    }
-                                    if (_ReadMPFlag == true)
-                                    {
-                                        _ReadMPFlag = false;
-                                    }
                                     Thread msgThread = new Thread(() =>
                                     {
                                         MessageBox.Show(ex.Message, "_ReadAllMPFlag");
@@ -857,6 +859,8 @@ namespace IAP_Download_USART
                             }
                             catch (Exception ex)
                             {
+                                _WriteAllMPFlag = false;
+                                _WriteMPFlag = false;
                                 if (_debug == true)
                                 {
                                     Thread msgThread = new Thread(() => 
@@ -952,6 +956,7 @@ namespace IAP_Download_USART
                             }
                             catch (Exception ex)
                             {
+                                _WriteTuneMPFlag = false;
                                 if (_debug == true)
                                 {
                                     Thread msgThread = new Thread(() =>

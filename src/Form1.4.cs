@@ -161,10 +161,10 @@ namespace IAP_Download_USART
                        );
                     threadDelayFuc.Start();
                 }
-                // Mode 1 writes only the general and protection fields and leaves cmode and the
-                // gains alone. Any other mode writes every editable field, including cmode. Parse
-                // throws on empty or non-numeric text, and fields assigned before the failing one
-                // keep their new values.
+                // Mode 1 writes only the general and protection fields, and only when none of them
+                // is empty, and leaves cmode and the gains alone. Any other mode writes every
+                // editable field, including cmode. Parse throws on empty or non-numeric text, and
+                // fields assigned before the failing one keep their new values.
                 switch (mode)
                 {
                     case 1:
@@ -174,18 +174,18 @@ namespace IAP_Download_USART
                             && ACC_SPEED.Text != "" && DEC_SPEED.Text != "")
                         {
                             _esc_inf_t.POLE = UInt32.Parse(POLE.Text);
+                            _esc_inf_t.Gr = float.Parse(GearRatio.Text);
+                            _esc_inf_t.ESC_ID = UInt32.Parse(ESC_ID.Text);
+                            _esc_inf_t.MST_ID = UInt32.Parse(MST_ID.Text);
+                            _esc_inf_t.TIMEOUT = UInt32.Parse(CANTIMEOUT.Text);
+                            _esc_inf_t.UV_Value = float.Parse(UV_Value.Text);
+                            _esc_inf_t.OV_Value = float.Parse(OV_Value.Text);
+                            _esc_inf_t.OT_Value = float.Parse(OT_Value.Text);
+                            _esc_inf_t.OC_Value = float.Parse(OC_Value.Text);
+                            _esc_inf_t.MAX_SPD = float.Parse(MAX_SPD.Text);
+                            _esc_inf_t.ACC = float.Parse(ACC_SPEED.Text);
+                            _esc_inf_t.DEC = float.Parse(DEC_SPEED.Text);
                         }
-                        _esc_inf_t.Gr = float.Parse(GearRatio.Text);
-                        _esc_inf_t.ESC_ID = UInt32.Parse(ESC_ID.Text);
-                        _esc_inf_t.MST_ID = UInt32.Parse(MST_ID.Text);
-                        _esc_inf_t.TIMEOUT = UInt32.Parse(CANTIMEOUT.Text);
-                        _esc_inf_t.UV_Value = float.Parse(UV_Value.Text);
-                        _esc_inf_t.OV_Value = float.Parse(OV_Value.Text);
-                        _esc_inf_t.OT_Value = float.Parse(OT_Value.Text);
-                        _esc_inf_t.OC_Value = float.Parse(OC_Value.Text);
-                        _esc_inf_t.MAX_SPD = float.Parse(MAX_SPD.Text);
-                        _esc_inf_t.ACC = float.Parse(ACC_SPEED.Text);
-                        _esc_inf_t.DEC = float.Parse(DEC_SPEED.Text);
                         break;
                     default:
 
@@ -277,9 +277,9 @@ namespace IAP_Download_USART
                                 {
                                     byte[] readBuffer = new Byte[readlength];
                                     // The FIFO instance itself is the lock, so any other code
-                                    // touching it must lock the same object. It waits at most 1
-                                    // ms, so this loop is not held up by the writer.
-                                    if (Monitor.TryEnter(serialPortRxFIFO, 1))
+                                    // touching it must lock the same object. It waits for the
+                                    // writer, so the buffer shown is always the bytes read.
+                                    if (Monitor.TryEnter(serialPortRxFIFO, Timeout.Infinite))
                                     {
                                         try
                                         {
