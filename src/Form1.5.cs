@@ -69,27 +69,29 @@ namespace IAP_Download_USART
                     this.nCount_Tx += packet.Length;
                     int waitCount = 0;
                     // Polls about once per millisecond for the 2-byte acknowledgement and gives up
-                    // after 31 polls. From the 15th poll on, a timed message box is shown on every
-                    // poll.
+                    // after 31 polls: a timed message box is shown once and the transfer ends.
                     while ((this.serialPort.BytesToRead < ackLength) && (waitCount < 0x1f))
                     {
                         Thread.Sleep(1);
                         waitCount++;
-                        if (waitCount >= 15)
-                        {
-                            ShowMsg msg = new ShowMsg();
-                            msg.ShowMessageBoxTimeout("设备无应答，传输失败！！" + Environment.NewLine + "该窗口即将自动退出！", "错误提示", MessageBoxButtons.OK, 0x7d0);
-                        }
+                    }
+                    if (this.serialPort.BytesToRead < ackLength)
+                    {
+                        ShowMsg msg = new ShowMsg();
+                        msg.ShowMessageBoxTimeout("设备无应答，传输失败！！" + Environment.NewLine + "该窗口即将自动退出！", "错误提示", MessageBoxButtons.OK, 0x7d0);
+                        return;
                     }
                     this.serialPort.Read(ackBuffer, 0, ackLength);
                     // The acknowledgement must echo 100 (the same value as packet[1]) and then the
-                    // packet index. On a mismatch the input is drained and the loop still goes on
-                    // to the next packet.
+                    // packet index. On a mismatch the input is drained and the transfer ends.
                     if ((ackBuffer[0] != 100) || (ackBuffer[1] != packetIndex))
                     {
                         MessageBox.Show("接收失败！");
                         byte[] discardBuffer = new byte[this.serialPort.BytesToRead + 0x400];
+                        // Mono's Read waits for data even for 0 bytes and then throws TimeoutException.
+                        if (this.serialPort.BytesToRead > 0)
                         this.serialPort.Read(discardBuffer, 0, this.serialPort.BytesToRead);
+                        return;
                     }
                     else if (packetIndex == 0x11)
                     {
@@ -231,14 +233,14 @@ namespace IAP_Download_USART
                 if (!serialPort.IsOpen)
                 {
                     MessageBox.Show("请先打开串口！");
-                    _sendMPFlag = false;
+                    this._readversion = false;
                     return;
                 }
                 this.serialPort.Write(cmd, 0, 3);
 
                 // The reply is read below as one header byte, then 4 loader-version bytes, then 4
                 // app-version bytes. Loader comes before app in the reply.
-                byte replyLength = 4+4;//ID+app+loader版本号
+                byte replyLength = 1+4+4;//ID+app+loader版本号
                 int waitCount = 0;
                 // The 0x1ffff bound is never reached. After 100 polls of about 1 ms the method
                 // reports no response and returns.
@@ -571,14 +573,22 @@ namespace IAP_Download_USART
         {
             if (this.serialPort.IsOpen == true)
             {
-                // float.Parse throws on empty or non-numeric text, and nothing in this method
-                // catches it. All five parses run before any byte is written, so a failure leaves
-                // _cansendata as it was.
-                pos_tmp = this.float_to_uint(float.Parse(this.MIT_pos.Text), P_MIN, P_MAX, 16);
-                vel_tmp = this.float_to_uint(float.Parse(this.MIT_vel.Text), V_MIN, V_MAX, 12);
-                kp_tmp = this.float_to_uint(float.Parse(this.MIT_KP.Text), KP_MIN, KP_MAX, 12);
-                kd_tmp = this.float_to_uint(float.Parse(this.MIT_KD.Text), KD_MIN, KD_MAX, 12);
-                tor_tmp = this.float_to_uint(float.Parse(this.MIT_tor.Text), T_MIN, T_MAX, 12);
+                // float.Parse throws on empty or non-numeric text: the message is shown and
+                // nothing is sent. All five parses run before any byte is written, so a failure
+                // leaves _cansendata as it was.
+                try
+                {
+                    pos_tmp = this.float_to_uint(float.Parse(this.MIT_pos.Text), P_MIN, P_MAX, 16);
+                    vel_tmp = this.float_to_uint(float.Parse(this.MIT_vel.Text), V_MIN, V_MAX, 12);
+                    kp_tmp = this.float_to_uint(float.Parse(this.MIT_KP.Text), KP_MIN, KP_MAX, 12);
+                    kd_tmp = this.float_to_uint(float.Parse(this.MIT_KD.Text), KD_MIN, KD_MAX, 12);
+                    tor_tmp = this.float_to_uint(float.Parse(this.MIT_tor.Text), T_MIN, T_MAX, 12);
+                }
+                catch
+                {
+                    MessageBox.Show("数据输入有误，无法进行转换！", "提示");
+                    return;
+                }
                 // The 8-byte frame is pos (16 bits) followed by vel, kp, kd and tor (12 bits
                 // each), 64 bits in all. Example: vel 0xABC puts 0xAB in byte 2 and 0xC in the
                 // high nibble of byte 3. This layout is repeated in canData_TextChanged and
@@ -653,19 +663,27 @@ namespace IAP_Download_USART
 
         private void canData_TextChanged(object sender, EventArgs e)
         {
-            ushort pos = this.float_to_uint(float.Parse(this.MIT_pos.Text), P_MIN, P_MAX, 16);
-            ushort vel = this.float_to_uint(float.Parse(this.MIT_vel.Text), V_MIN, V_MAX, 12);
-            ushort kp = this.float_to_uint(float.Parse(this.MIT_KP.Text), KP_MIN, KP_MAX, 12);
-            ushort kd = this.float_to_uint(float.Parse(this.MIT_KD.Text), KD_MIN, KD_MAX, 12);
-            ushort tor = this.float_to_uint(float.Parse(this.MIT_tor.Text), T_MIN, T_MAX, 12);
-            _cansendata[0] = (Byte)(pos >> 8);
-            _cansendata[1] = (Byte)(pos & 0xFF);
-            _cansendata[2] = (Byte)(vel >> 4);
-            _cansendata[3] = (Byte)(((vel & 0xF) << 4) | (kp >> 8));
-            _cansendata[4] = (Byte)(kp & 0xFF);
-            _cansendata[5] = (Byte)(kd >> 4);
-            _cansendata[6] = (Byte)(((kd & 0xF) << 4) | (tor >> 8));
-            _cansendata[7] = (Byte)(tor & 0xFF);
+            // Runs on every edit so that _cansendata always follows the five MIT fields. While a
+            // field is empty or holds a lone '-' on the way to a number, the frame stays as it was.
+            try
+            {
+                ushort pos = this.float_to_uint(float.Parse(this.MIT_pos.Text), P_MIN, P_MAX, 16);
+                ushort vel = this.float_to_uint(float.Parse(this.MIT_vel.Text), V_MIN, V_MAX, 12);
+                ushort kp = this.float_to_uint(float.Parse(this.MIT_KP.Text), KP_MIN, KP_MAX, 12);
+                ushort kd = this.float_to_uint(float.Parse(this.MIT_KD.Text), KD_MIN, KD_MAX, 12);
+                ushort tor = this.float_to_uint(float.Parse(this.MIT_tor.Text), T_MIN, T_MAX, 12);
+                _cansendata[0] = (Byte)(pos >> 8);
+                _cansendata[1] = (Byte)(pos & 0xFF);
+                _cansendata[2] = (Byte)(vel >> 4);
+                _cansendata[3] = (Byte)(((vel & 0xF) << 4) | (kp >> 8));
+                _cansendata[4] = (Byte)(kp & 0xFF);
+                _cansendata[5] = (Byte)(kd >> 4);
+                _cansendata[6] = (Byte)(((kd & 0xF) << 4) | (tor >> 8));
+                _cansendata[7] = (Byte)(tor & 0xFF);
+            }
+            catch
+            {
+            }
         }
 
         private void MIT_DATA_KeyPress(object sender, KeyPressEventArgs e)

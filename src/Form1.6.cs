@@ -9,10 +9,18 @@ namespace IAP_Download_USART
 		private void button13_Click(object sender, EventArgs e)
 		{
 			byte[] buffer1={170, 0, 0, 85};
-			// Masking to 7 bits keeps the checked cast in range, so 200 becomes 72. Non-numeric
-			// text makes Parse throw.
-			buffer1[1]=checked((byte)(uint.Parse(this.SlaveID.Text)&127u));
-			buffer1[2]=checked((byte)(uint.Parse(this.MasterID.Text)&127u));
+			// Masking to 7 bits keeps the checked cast in range, so 200 becomes 72. Empty or
+			// non-numeric text makes Parse throw: the message is shown and nothing is sent.
+			try
+			{
+				buffer1[1]=checked((byte)(uint.Parse(this.SlaveID.Text)&127u));
+				buffer1[2]=checked((byte)(uint.Parse(this.MasterID.Text)&127u));
+			}
+			catch
+			{
+				MessageBox.Show("数据输入有误，无法进行转换！", "提示");
+				return;
+			}
 			this._canmasterid=buffer1[2];
 			this.tocan.SendToCanData(this.serialPort, buffer1, "7FF", 1, true);
 			this._readcanidflag=true;
