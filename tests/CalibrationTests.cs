@@ -179,15 +179,69 @@ public class CalibrationTests
         }
     }
 
-    [Fact]
-    public void TheNoAcknowledgementBoxClosesItselfAfterItsTime()
+    /// <summary>Hands a table to Form1 as the calibration window's 保存 does; DataAnalysis sends it.</summary>
+    void Save()
     {
-        // SendCalibrateData shows it while it waits for a late acknowledgement and goes on after it.
-        Thread wait = new Thread(() => new DM_TOOLS_USART.promptForm.ShowMsg().ShowMessageBoxTimeout(
-            "设备无应答，传输失败！！", "错误提示", MessageBoxButtons.OK, 500));
-        wait.Start();
-        Assert.True(FormFixture.Wait(() => Box("设备无应答，传输失败！！") != null, 3000));
-        Assert.True(wait.Join(5000));
-        Assert.Null(Box("设备无应答，传输失败！！"));
+        f.Ui(() => f.Form.change_Text(new float[256], 0f, 0, 0, 0, 0));
+    }
+
+    [Fact]
+    public void WithNoAcknowledgementTheTransferEndsAfterOneTimedBox()
+    {
+        using (Pty pty = new Pty())
+        {
+            f.Open(pty);
+            pty.Listen();
+            Save();
+            pty.Reply(Pty.Setup, (byte)'\n');
+            string text = "设备无应答，传输失败！！" + Environment.NewLine + "该窗口即将自动退出！";
+            Assert.True(FormFixture.Wait(() => Box(text) != null, 5000));
+            Assert.True(FormFixture.Wait(() => Box(text) == null, 5000));
+            Assert.True(FormFixture.Wait(() => !f.Get<bool>("sendCalibrateDataFlag"), 1000));
+            Thread.Sleep(500);
+            Assert.Null(Box(text));
+            lock (pty.Got) Assert.Equal(2 + 64, pty.Got.Count);   // ESC, 's' and packet 0 alone
+        }
+    }
+
+    [Fact]
+    public void AWrongAcknowledgementEndsTheTransfer()
+    {
+        using (Pty pty = new Pty())
+        {
+            f.Open(pty);
+            pty.Listen();
+            Save();
+            pty.Reply(Pty.Setup, (byte)'\n');
+            pty.Reply(new byte[] { 0x0F, 0x00 }, 100, 5);   // packet 0 (flag, index) gets index 5's answer
+            Assert.True(CloseBox("接收失败！", 5000));
+            Assert.True(FormFixture.Wait(() => !f.Get<bool>("sendCalibrateDataFlag"), 1000));
+            Thread.Sleep(500);
+            Assert.Null(Box("传输成功！"));
+            lock (pty.Got) Assert.Equal(2 + 64, pty.Got.Count);
+        }
+    }
+
+    [Fact]
+    public void AnEmptyPolePairBoxTakesTheDrivesPolePairs()
+    {
+        using (Pty pty = new Pty())
+        {
+            f.Open(pty);
+            pty.Listen();
+            f.SetText("polepairs", "");
+            try
+            {
+                f.Click("calibration_button");
+                pty.Reply(new[] { (byte)'U', (byte)'c' }, (byte)'c', 2, 0, 0, 0, (byte)'U');
+                Assert.True(CloseBox("待校准电机极对数为：2", 5000));
+                Assert.Equal(2, f.Get<int>("npp"));
+            }
+            finally
+            {
+                f.Set("_calibrateFlag", false);
+                f.SetText("polepairs", f.AtStart["polepairs"]);
+            }
+        }
     }
 }

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.IO.Ports;
+using System.Linq;
 using System.Text.RegularExpressions;
 using System.Threading;
 using System.Windows.Forms;
@@ -156,6 +157,41 @@ public class CanTests
             {
                 f.SetText("SlaveID", "1");
                 f.SetText("MasterID", "0");
+            }
+        }
+    }
+
+    [Fact]
+    public void AnEmptyOrPartNumberIsPassedOverOrRefusedAndNothingIsSent()
+    {
+        using (Device device = new Device())
+        {
+            Start(device);
+            try
+            {
+                // Each edit packs the frame once all five boxes hold numbers; an empty box or a
+                // lone '-' on the way to a new value is passed over.
+                f.SetText("MIT_pos", "");
+                f.SetText("MIT_pos", "-");
+                f.SetText("MIT_pos", "-1");
+                ushort pos = (ushort)f.Invoke("float_to_uint", -1f, f.Form.P_MIN, f.Form.P_MAX, 16);
+                Assert.Equal(new[] { (byte)(pos >> 8), (byte)pos }, f.Get<byte[]>("_cansendata").Take(2));
+
+                f.SetText("MIT_vel", "-");
+                f.Post("SendCAN_Click");
+                Assert.Equal("数据输入有误，无法进行转换！", FormFixture.WaitMessageBox(5000));
+                f.SetText("SlaveID", "");
+                f.Set("_readcanidflag", false);
+                f.Post("button13_Click");
+                Assert.Equal("数据输入有误，无法进行转换！", FormFixture.WaitMessageBox(5000));
+                Thread.Sleep(300);
+                lock (device.Log) Assert.DoesNotContain(device.Log, line => line.StartsWith("can tx"));
+                Assert.Equal("发送", f.Text("SendCAN"));
+                Assert.False(f.Get<bool>("_readcanidflag"));
+            }
+            finally
+            {
+                f.SetText("SlaveID", "1");
             }
         }
     }

@@ -1,6 +1,8 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Text;
+using System.Threading;
 using System.Windows.Forms;
 using Xunit;
 
@@ -46,6 +48,50 @@ public class FirmwareTests
             Assert.True(FormFixture.Wait(() => !f.Ui(() => f.Get<bool>("_downloadmode")), 10000));
             Assert.Equal(3, device.Log.Count(line => line.StartsWith("boot frame") && line.EndsWith("crc ok")));
             Assert.Equal(image, File.ReadAllBytes(received));
+        }
+    }
+
+    [Fact]
+    public void ThePortClosesWhileADownloadIsStalled()
+    {
+        string file = Path.GetTempFileName() + ".bin";
+        File.WriteAllBytes(file, new byte[1024 * 1024]);
+        bool stop = false;
+        using (Pty pty = new Pty())
+        {
+            f.Open(pty);
+            ChooseFile(file);
+            // The drive answers the bootloader request, then says OK on and on but reads nothing,
+            // so the frames back up until the program's writes time out.
+            IAsyncResult download = f.Post("buttonDownload_Click");
+            Assert.True(FormFixture.Wait(() => f.Get<bool>("_download"), 5000));
+            pty.Write(Encoding.ASCII.GetBytes("Enter Bootloader mode\r\n"));
+            Assert.True(download.AsyncWaitHandle.WaitOne(5000));
+            Assert.True(f.Get<bool>("_downloadmode"));
+            Thread ok = new Thread(() =>
+            {
+                while (!stop)
+                {
+                    Thread.Sleep(30);
+                    pty.Write((byte)'O', (byte)'K');
+                }
+            });
+            ok.Start();
+            try
+            {
+                Thread.Sleep(2000);
+                // The receive thread shows each timed-out write in two boxes before it goes on.
+                IAsyncResult close = f.Post("buttonOpenPort_Click");
+                Assert.True(FormFixture.Wait(() => FormFixture.CloseMessageBox() == null && close.IsCompleted, 10000));
+                Assert.False(f.Ui(() => f.Get<System.IO.Ports.SerialPort>("serialPort").IsOpen));
+            }
+            finally
+            {
+                stop = true;
+                ok.Join();
+                f.Set("_downloadmode", false);
+                f.Set("saveReceiveData", "");
+            }
         }
     }
 

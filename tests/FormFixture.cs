@@ -4,6 +4,7 @@ using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Runtime.InteropServices;
 using System.Threading;
 using System.Windows.Forms;
 using IAP_Download_USART;
@@ -154,12 +155,23 @@ public class FormFixture
     /// <summary>Opens the port of a device stand-in through the port list and the open button.</summary>
     public void Open(Device device)
     {
-        Close();
         device.Closing = Close;
+        Open(device.Port);
+    }
+
+    public void Open(Pty pty)
+    {
+        pty.Closing = Close;
+        Open(pty.Port);
+    }
+
+    void Open(string port)
+    {
+        Close();
         Call("buttonFresh_Click");
         ComboBox ports = Get<ComboBox>("comboBoxPort");
-        Ui(() => ports.SelectedItem = device.Port);
-        Assert.Equal(device.Port, Ui(() => (string)ports.SelectedItem));
+        Ui(() => ports.SelectedItem = port);
+        Assert.Equal(port, Ui(() => (string)ports.SelectedItem));
         Call("buttonOpenPort_Click");
         Assert.True(Ui(() => Get<System.IO.Ports.SerialPort>("serialPort").IsOpen));
     }
@@ -238,5 +250,104 @@ public sealed class Device : IDisposable
         try { socat.Kill(); } catch (InvalidOperationException) { }
         device.WaitForExit(2000);
         socat.WaitForExit(2000);
+    }
+}
+
+/// <summary>
+/// A pty whose slave is linked as /dev/ttyUSB&lt;n&gt;; the test holds the master and answers as the
+/// drive, for the answers a working drive never gives.
+/// </summary>
+public sealed class Pty : IDisposable
+{
+    [DllImport("libc")] static extern int posix_openpt(int flags);
+    [DllImport("libc")] static extern int grantpt(int fd);
+    [DllImport("libc")] static extern int unlockpt(int fd);
+    [DllImport("libc")] static extern IntPtr ptsname(int fd);
+    [DllImport("libc")] static extern int symlink(string target, string path);
+    [DllImport("libc")] static extern IntPtr read(int fd, byte[] buf, IntPtr count);
+    [DllImport("libc")] static extern IntPtr write(int fd, byte[] buf, IntPtr count);
+    [DllImport("libc")] static extern int close(int fd);
+
+    public readonly string Port;
+    /// <summary>What the program has sent, collected by a thread of its own.</summary>
+    public readonly List<byte> Got = new List<byte>();
+    readonly int master;
+    readonly Thread reader;
+    static int next = 100;
+
+    public Pty()
+    {
+        master = posix_openpt(2 | 0x100);   // O_RDWR | O_NOCTTY
+        Assert.True(master >= 0 && grantpt(master) == 0 && unlockpt(master) == 0);
+        do
+        {
+            Port = "/dev/ttyUSB" + Interlocked.Increment(ref next);
+        }
+        while (File.Exists(Port));
+        Assert.Equal(0, symlink(Marshal.PtrToStringAnsi(ptsname(master)), Port));
+        reader = new Thread(() =>
+        {
+            byte[] buf = new byte[4096];
+            int n;
+            // Ends when the program closes its port: the master then reads EIO.
+            while ((n = (int)read(master, buf, (IntPtr)buf.Length)) > 0) lock (Got) Got.AddRange(buf.Take(n));
+        });
+        reader.IsBackground = true;
+    }
+
+    /// <summary>Starts collecting what the program sends; a drive that reads nothing never calls it.</summary>
+    public void Listen()
+    {
+        reader.Start();
+    }
+
+    public void Write(params byte[] bytes)
+    {
+        write(master, bytes, (IntPtr)bytes.Length);
+    }
+
+    /// <summary>Waits, polling each millisecond, until the program has sent these bytes.</summary>
+    public bool Seen(params byte[] bytes)
+    {
+        Stopwatch watch = Stopwatch.StartNew();
+        while (watch.ElapsedMilliseconds < 10000)
+        {
+            lock (Got)
+            {
+                for (int i = 0; i + bytes.Length <= Got.Count; i++)
+                {
+                    if (Got.Skip(i).Take(bytes.Length).SequenceEqual(bytes)) return true;
+                }
+            }
+            Thread.Sleep(1);
+        }
+        return false;
+    }
+
+    /// <summary>Waits for a request, then writes the drive's reply.</summary>
+    public void Reply(byte[] request, params byte[] reply)
+    {
+        Assert.True(Seen(request));
+        Write(reply);
+    }
+
+    /// <summary>ESC and 's', which a drive answers before the program drains its reply and asks in binary.</summary>
+    public static readonly byte[] Setup = { 0x1B, (byte)'s' };
+
+    /// <summary>Closes the program's port before the master goes away.</summary>
+    public Action Closing;
+
+    public void Dispose()
+    {
+        if (Closing != null)
+        {
+            Closing();
+        }
+        // A reader still blocked would read whatever later takes the master's number.
+        if (!reader.IsAlive || reader.Join(2000))
+        {
+            close(master);
+        }
+        File.Delete(Port);
     }
 }

@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Threading;
 using System.Windows.Forms;
 using Xunit;
 
@@ -198,6 +199,24 @@ public class ParameterTests
             f.Call("ReadVesion_Click");
             Assert.Equal("APP   ：2.1.0.5", f.Text("APPVersion"));
             Assert.Equal("Loader：1.0.2.3", f.Text("BootloaderVersion"));
+        }
+    }
+
+    [Fact]
+    public void AVersionReplyArrivingInTwoPiecesIsReadWhole()
+    {
+        using (Pty pty = new Pty())
+        {
+            f.Open(pty);
+            pty.Listen();
+            IAsyncResult read = f.Post("ReadVesion_Click");
+            pty.Reply(Pty.Setup, (byte)'\n');
+            pty.Reply(new byte[] { 0x55, 0x66, 0xAA }, 0x66, 1, 1, 1, 1, 3, 4, 5);
+            Thread.Sleep(30);
+            pty.Write(7);
+            Assert.True(read.AsyncWaitHandle.WaitOne(5000));
+            Assert.Equal("APP   ：3.4.5.7", f.Text("APPVersion"));
+            Assert.Equal("Loader：1.1.1.1", f.Text("BootloaderVersion"));
         }
     }
 }

@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Threading;
 using System.Windows.Forms;
 using Xunit;
 
@@ -116,6 +117,35 @@ public class ReceiveTests
             Assert.Equal("0", f.Text("label_TX"));
             f.Call("linkLabel1_LinkClicked");
             Assert.Equal("", f.Text("textBox_receive"));
+        }
+    }
+
+    [Fact]
+    public void TextQueuedWhileTheBufferIsLockedIsShownOnce()
+    {
+        using (Pty pty = new Pty())
+        {
+            f.Open(pty);
+            pty.Listen();
+            f.SetText("textBox_receive", "");
+            f.Ui(() => f.Get<RadioButton>("RXDisplayHEX").Checked = true);
+            try
+            {
+                DM_TOOLS_USART.FIFO fifo = f.Get<DM_TOOLS_USART.FIFO>("serialPortRxFIFO");
+                // Held as the receive thread holds it while it queues; the display waits for it.
+                lock (fifo)
+                {
+                    fifo.WriteBuffer(new byte[] { 0x61, 0x62, 0x63 }, 0, 3);
+                    Thread.Sleep(300);
+                }
+                Assert.True(FormFixture.Wait(() => f.Text("textBox_receive").Contains("0x61 0x62 0x63"), 5000));
+                Thread.Sleep(300);
+                Assert.DoesNotContain("0x00", f.Text("textBox_receive"));
+            }
+            finally
+            {
+                f.Ui(() => f.Get<RadioButton>("RXDisplayASCII").Checked = true);
+            }
         }
     }
 }
