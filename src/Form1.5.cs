@@ -30,6 +30,8 @@ namespace IAP_Download_USART
                 // The buffer is BytesToRead plus 0x400 because Read asks for BytesToRead again. Up
                 // to 1024 bytes that arrive between the two queries still fit.
                 byte[] flushBuffer = new byte[this.serialPort.BytesToRead + 0x400];
+                // Mono's Read waits for data even for 0 bytes and then throws TimeoutException.
+                if (this.serialPort.BytesToRead > 0)
                 this.serialPort.Read(flushBuffer, 0, this.serialPort.BytesToRead);
                 byte[] ackBuffer = new byte[ackLength];
                 // The packet buffer is reused for all 18 packets and never cleared. The two

@@ -192,8 +192,8 @@ public class CalibrationTests
         {
             f.Open(pty);
             pty.Listen();
+            // The drive is silent: it answers neither ESC and 's' nor the packet.
             Save();
-            pty.Reply(Pty.Setup, (byte)'\n');
             string text = "设备无应答，传输失败！！" + Environment.NewLine + "该窗口即将自动退出！";
             Assert.True(FormFixture.Wait(() => Box(text) != null, 5000));
             Assert.True(FormFixture.Wait(() => Box(text) == null, 5000));
