@@ -91,6 +91,7 @@ public class FirmwareTests
                 ok.Join();
                 f.Set("_downloadmode", false);
                 f.Set("saveReceiveData", "");
+                File.Delete(file);
             }
         }
     }
