@@ -36,7 +36,7 @@ namespace IAP_Download_USART
 				this._canslaveid=value;
 			}
 		}
-		private void textBox7_TextChanged(object sender, EventArgs e)
+		private void MasterID_TextChanged(object sender, EventArgs e)
 		{
 			uint value;
 			if (uint.TryParse(this.MasterID.Text, out value))

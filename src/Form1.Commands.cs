@@ -113,7 +113,7 @@ namespace IAP_Download_USART
             box.ShowDialog();
         }
 
-        private void comboBox1_SelectedIndexChanged(object sender, EventArgs e)
+        private void CtrMode_SelectedIndexChanged(object sender, EventArgs e)
         {
             try
             {
@@ -458,7 +458,7 @@ namespace IAP_Download_USART
             last_TX_box_text = ((RichTextBox)sender).Text;
         }
 
-        private void button2_Click_1(object sender, EventArgs e)
+        private void button2_Click(object sender, EventArgs e)
         {//Disable
             if (serialPort.IsOpen)
             {
@@ -523,7 +523,7 @@ namespace IAP_Download_USART
 
         }
 
-        private void button7_Click(object sender, EventArgs e)
+        private void enterMotorMode_Click(object sender, EventArgs e)
         {
             if (!serialPort.IsOpen)
             {
@@ -560,7 +560,7 @@ namespace IAP_Download_USART
             return ((float)x_int) * span / ((float)((1 << bits) - 1)) + offset;
         }
 
-        private void checkBox1_CheckedChanged(object sender, EventArgs e)
+        private void CANSend_CheckedChanged(object sender, EventArgs e)
         {
             // Only the UI and _canCtrlFlag are reset here. The serial stop bytes are written only
             // by SendCAN_Click.

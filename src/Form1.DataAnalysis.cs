@@ -112,7 +112,7 @@ namespace IAP_Download_USART
                             _canslaveid = canFream.canData[1];
                             // The labels are updated on a new thread that posts to the UI with
                             // BeginInvoke, so this receive loop never waits on the UI.
-                            CANIDUpdateThread = new Thread(new ThreadStart(CANIDUpdateThreadUpdateThreadProcSafe));//更新电机CAN-ID
+                            CANIDUpdateThread = new Thread(new ThreadStart(CANIDUpdateThreadProcSafe));//更新电机CAN-ID
                             CANIDUpdateThread.Start();//更新电机CAN-ID
                         }
                         #region Can报文解析(debug模式)
@@ -143,7 +143,7 @@ namespace IAP_Download_USART
                 }
             }
         }
-        private void CANIDUpdateThreadUpdateThreadProcSafe()
+        private void CANIDUpdateThreadProcSafe()
         {
             CANIDUpdate();
         }
@@ -732,7 +732,7 @@ namespace IAP_Download_USART
                                 {
                                     _mode = 1;
                                 }
-                                WriteALLMPThread = new Thread(new ThreadStart(WritrALLMPThreadProcSafe));
+                                WriteALLMPThread = new Thread(new ThreadStart(WriteALLMPThreadProcSafe));
                                 WriteALLMPThread.Start();
                                 byte[] txbuff1 = new byte[2];
                                 txbuff1[0] = 0x1B;//发送命令给单片机使其终止执行原来的命令
@@ -877,7 +877,7 @@ namespace IAP_Download_USART
                             try
                             {
                                 _mode = 2;
-                                WriteALLMPThread = new Thread(new ThreadStart(WritrALLMPThreadProcSafe));
+                                WriteALLMPThread = new Thread(new ThreadStart(WriteALLMPThreadProcSafe));
                                 WriteALLMPThread.Start();
                                 byte[] txbuff1 = new byte[2];
                                 txbuff1[0] = 0x1B;//发送命令给单片机使其终止执行原来的命令

@@ -130,7 +130,7 @@ namespace IAP_Download_USART
         /// Worker thread entry. The mode is read from _mode when the thread runs, not when it is
         /// created.
         /// </summary>
-        private void WritrALLMPThreadProcSafe()
+        private void WriteALLMPThreadProcSafe()
         {
             writeALLMPThread(_mode);
         }

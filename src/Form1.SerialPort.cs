@@ -610,7 +610,7 @@ namespace IAP_Download_USART
         }
 
         //校准FOC系数按钮
-        private void button2_Click(object sender, EventArgs e)
+        private void calibration_button_Click(object sender, EventArgs e)
         {
             int _count = 0;
             byte[] readMpSendBytes = new byte[2];

@@ -50,7 +50,7 @@ public class CanTests
         using (Device device = new Device())
         {
             Start(device);
-            f.Call("button7_Click");
+            f.Call("enterMotorMode_Click");
             Assert.True(device.WaitLog(line => line.StartsWith("can tx id 1 std count 1 ") && line.EndsWith("FF FF FF FF FF FF FF FC"), 5000));
             Assert.True(device.WaitLog(line => line.StartsWith("can rx id 0 len 6") && line.Contains("motor mode on"), 5000));
             f.SetText("MIT_pos", "");   // as a user clears the "0" before typing
@@ -79,7 +79,7 @@ public class CanTests
             f.Ui(() => f.Get<CheckBox>("CANSend").Checked = true);
             try
             {
-                f.Call("button7_Click");
+                f.Call("enterMotorMode_Click");
                 f.SetText("MIT_pos", "2");
                 f.SetText("MIT_KP", "5");
                 f.Call("SendCAN_Click");

@@ -170,7 +170,7 @@ public class MotorButtonTests
             Assert.True(device.WaitLog(line => line.StartsWith("menu m motor on"), 5000));
             f.Call("button6_Click");
             Assert.True(device.WaitLog(line => line.StartsWith("menu z"), 5000));
-            f.Call("button2_Click_1");
+            f.Call("button2_Click");
             Assert.True(device.WaitLog(line => line == "menu esc", 5000));
             Assert.True(FormFixture.Wait(() => f.Text("textBox_receive").Contains("Entering Motor Mode"), 5000));
             Assert.True(FormFixture.Wait(() => f.Text("textBox_receive").Contains("Commands:"), 5000));
