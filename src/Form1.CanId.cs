@@ -8,21 +8,21 @@ namespace IAP_Download_USART
 	{
 		private void button13_Click(object sender, EventArgs e)
 		{
-			byte[] buffer1={170, 0, 0, 85};
+			byte[] cmd={170, 0, 0, 85};
 			// Masking to 7 bits keeps the checked cast in range, so 200 becomes 72. Empty or
 			// non-numeric text makes Parse throw: the message is shown and nothing is sent.
 			try
 			{
-				buffer1[1]=checked((byte)(uint.Parse(this.SlaveID.Text)&127u));
-				buffer1[2]=checked((byte)(uint.Parse(this.MasterID.Text)&127u));
+				cmd[1]=checked((byte)(uint.Parse(this.SlaveID.Text)&127u));
+				cmd[2]=checked((byte)(uint.Parse(this.MasterID.Text)&127u));
 			}
 			catch
 			{
 				MessageBox.Show("数据输入有误，无法进行转换！", "提示");
 				return;
 			}
-			this._canmasterid=buffer1[2];
-			this.tocan.SendToCanData(this.serialPort, buffer1, "7FF", 1, true);
+			this._canmasterid=cmd[2];
+			this.tocan.SendToCanData(this.serialPort, cmd, "7FF", 1, true);
 			this._readcanidflag=true;
 		}
 		private void Version_Click(object sender, EventArgs e)
@@ -57,19 +57,19 @@ namespace IAP_Download_USART
 		}
 		public void delay_us(long delay_Time)
 		{
-			long t2=0;
-			long t1=0;
-			long num1=0;
-			long t3=0;
-			QueryPerformanceFrequency(ref num1);
+			long now=0;
+			long start=0;
+			long frequency=0;
+			long elapsed=0;
+			QueryPerformanceFrequency(ref frequency);
 			// Converts microseconds to counter ticks: at 10,000,000 ticks per second, 50 us gives
 			// 500 ticks. Checked multiply throws rather than wrapping.
-			long num2=checked(delay_Time*num1)/1000000;
-			QueryPerformanceCounter(ref t1);
-			while (t3<num2)
+			long delayTicks=checked(delay_Time*frequency)/1000000;
+			QueryPerformanceCounter(ref start);
+			while (elapsed<delayTicks)
 			{
-				QueryPerformanceCounter(ref t2);
-				t3=checked(t2-t1);
+				QueryPerformanceCounter(ref now);
+				elapsed=checked(now-start);
 			}
 		}
 		protected override void Dispose(bool disposing)

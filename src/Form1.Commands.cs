@@ -219,8 +219,8 @@ namespace IAP_Download_USART
                     this._readversion = false;//读取版本信息
                     return;
                 }
-                byte[] buffer_2 = new byte[] { 0x1b, 0 };
-                this.serialPort.Write(buffer_2, 0, 1);
+                byte[] escape = new byte[] { 0x1b, 0 };
+                this.serialPort.Write(escape, 0, 1);
                 Thread.Sleep(20);
                 this.serialPort.Write("s");
 

@@ -40,7 +40,7 @@ namespace IAP_Download_USART
                         }
                         // Any exception from here on drops only this frame. Its 16 bytes are
                         // already removed from the FIFO, so the loop still advances.
-                        canFream = (CAN_Fream)BytesToStuct(canBuf, typeof(CAN_Fream));
+                        canFream = (CAN_Fream)BytesToStruct(canBuf, typeof(CAN_Fream));
                         #region 电机反馈帧解码
                         // A feedback frame must come from the master ID, carry exactly 6 data
                         // bytes and name the slave ID in data[0]. The length is compared as a
@@ -261,27 +261,27 @@ namespace IAP_Download_USART
                                 }
                                 #endregion
 
-                                usartFream = (calibtation_Fream)BytesToStuct(usartFreamBuf, typeof(calibtation_Fream));
+                                usartFream = (calibtation_Fream)BytesToStruct(usartFreamBuf, typeof(calibtation_Fream));
                                 // Frame counters must arrive in order, starting from the current
                                 // calibrate_count. Any mismatch, whether lost, repeated or out of
                                 // order, ends calibration at once in the else branch.
                                 if (calibrate_count == usartFream.cnt)
                                 {
                                     #region 将数据写入二维数组中并保存
-                                    string aa_l = usartFream.refer.ToString();
-                                    string bb_l = usartFream.real.ToString();
-                                    string cc_l = usartFream.err.ToString();
-                                    string dd_l = usartFream.raw.ToString();
-                                    string ee_l = calibrate_count.ToString();
+                                    string refer_l = usartFream.refer.ToString();
+                                    string real_l = usartFream.real.ToString();
+                                    string err_l = usartFream.err.ToString();
+                                    string raw_l = usartFream.raw.ToString();
+                                    string count_l = calibrate_count.ToString();
                                     // Row calibrate_count, columns 0 to 4 are refer, real, err,
                                     // raw and the sample index. So array must have at least
                                     // CompensationPoints * npp * 2 rows; otherwise SetValue throws
                                     // and the outer catch swallows it.
-                                    array.SetValue(aa_l, calibrate_count, 0);//将校准数据存入二维数组
-                                    array.SetValue(bb_l, calibrate_count, 1);//将校准数据存入二维数组
-                                    array.SetValue(cc_l, calibrate_count, 2);//将校准数据存入二维数组
-                                    array.SetValue(dd_l, calibrate_count, 3);//将校准数据存入二维数组
-                                    array.SetValue(ee_l, calibrate_count, 4);//将校准数据存入二维数组
+                                    array.SetValue(refer_l, calibrate_count, 0);//将校准数据存入二维数组
+                                    array.SetValue(real_l, calibrate_count, 1);//将校准数据存入二维数组
+                                    array.SetValue(err_l, calibrate_count, 2);//将校准数据存入二维数组
+                                    array.SetValue(raw_l, calibrate_count, 3);//将校准数据存入二维数组
+                                    array.SetValue(count_l, calibrate_count, 4);//将校准数据存入二维数组
                                     _x1.Add(calibrate_count);
                                     _y1.Add(usartFream.refer);
                                     _x2.Add(calibrate_count);
@@ -292,11 +292,11 @@ namespace IAP_Download_USART
                                     string s = string.Empty;
                                     // Left-aligned columns 10, 10, 10, 8 and 8 wide with two
                                     // spaces between, one sample per line.
-                                    s = String.Format("{0,-10}", aa_l) + "  " +
-                                        String.Format("{0,-10}", bb_l) + "  " +
-                                        String.Format("{0,-10}", cc_l) + "  " +
-                                        String.Format("{0,-8}", dd_l) + "  " +
-                                        String.Format("{0,-8}", ee_l) + Environment.NewLine;
+                                    s = String.Format("{0,-10}", refer_l) + "  " +
+                                        String.Format("{0,-10}", real_l) + "  " +
+                                        String.Format("{0,-10}", err_l) + "  " +
+                                        String.Format("{0,-8}", raw_l) + "  " +
+                                        String.Format("{0,-8}", count_l) + Environment.NewLine;
                                     // If serialPortRxFIFO cannot be locked within 10 ms, this text
                                     // line is dropped, but the sample is still stored and counted.
                                     if (Monitor.TryEnter(serialPortRxFIFO, 10) == true)
@@ -476,7 +476,7 @@ namespace IAP_Download_USART
                                 {
                                     byte[] buff = new byte[size - 1];
                                     Array.Copy(buf, 1, buff, 0, size - 1);
-                                    _mp_t = (MotorParameter)BytesToStuct(buff, typeof(MotorParameter));
+                                    _mp_t = (MotorParameter)BytesToStruct(buff, typeof(MotorParameter));
                                     DisplayMPThread = new Thread(new ThreadStart(displayMPThreadProcSafe));
                                     DisplayMPThread.Start();
                                 }
@@ -550,7 +550,7 @@ namespace IAP_Download_USART
                                 {
                                     byte[] rxbuff = new byte[size - 1];
                                     Array.Copy(rxbuf, 1, rxbuff, 0, size - 1);
-                                    _mp_t = (MotorParameter)BytesToStuct(rxbuff, typeof(MotorParameter));
+                                    _mp_t = (MotorParameter)BytesToStruct(rxbuff, typeof(MotorParameter));
                                     DisplayMPThread = new Thread(new ThreadStart(displayMPThreadProcSafe));
                                     DisplayMPThread.Start();
                                 }
@@ -651,7 +651,7 @@ namespace IAP_Download_USART
                                 {
                                     byte[] buff = new byte[size - 1];
                                     Array.Copy(buf, 1, buff, 0, size - 1);
-                                    _esc_inf_t = (ESC_INF)BytesToStuct(buff, typeof(ESC_INF));
+                                    _esc_inf_t = (ESC_INF)BytesToStruct(buff, typeof(ESC_INF));
                                     // _mode tells displayALLMPThread which view to fill: 1 when
                                     // _ReadMPFlag is set, 2 when only _ReadTuneMPFlag is set, 0
                                     // otherwise. _ReadMPFlag wins if both are set.

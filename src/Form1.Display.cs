@@ -1087,7 +1087,7 @@ namespace IAP_Download_USART
                 // Opening the stream confirms the file can be read and throws if it cannot. The
                 // stored path is the selected file's full path.
                 FileStream fileCompare = new FileStream(f.FileName, FileMode.Open, FileAccess.Read);
-                datafilePaath = Path.GetDirectoryName(f.FileName) + "\\" + Path.GetFileName(f.FileName);
+                datafilePath = Path.GetDirectoryName(f.FileName) + "\\" + Path.GetFileName(f.FileName);
                 fileCompare.Close();
             }
         }
@@ -1127,7 +1127,7 @@ namespace IAP_Download_USART
         /// Copies the first Marshal.SizeOf(type) bytes into a new instance of type. Extra bytes are
         /// ignored, and a shorter array returns null. type must be marshalable as a structure.
         /// </summary>
-        public static object BytesToStuct(Byte[] bytes, Type type)
+        public static object BytesToStruct(Byte[] bytes, Type type)
         {
             //得到结构体的大小
             int size = Marshal.SizeOf(type);

@@ -155,7 +155,7 @@ namespace IAP_Download_USART
 
         public bool defaultTextFlag = true;
 
-        string datafilePaath;
+        string datafilePath;
 
         int npp = 0;
 
@@ -805,11 +805,11 @@ namespace IAP_Download_USART
                     System.Threading.Thread.Sleep(100);
                     headlength = serialPort.BytesToRead;
                     serialPort.Read(start_box, 0, headlength);
-                    string ien = Encoding.ASCII.GetString(start_box);
+                    string banner = Encoding.ASCII.GetString(start_box);
 
                     // Only this banner fragment is checked. Any reply containing it starts the
                     // transfer; anything else is reported as a wrong reply.
-                    if (ien.Contains("er Bootloa"))
+                    if (banner.Contains("er Bootloa"))
                     {
                         // _downloadmode stays set after this handler returns. While it is set,
                         // every click on the button only shows the "in progress" message. The

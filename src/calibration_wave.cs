@@ -62,7 +62,7 @@ namespace IAP_Download_USART
             _npp = npp;
             array = _arry;
 
-            drow_original_data();
+            draw_original_data();
             Cal_calibrate();
         }
 
@@ -106,8 +106,8 @@ namespace IAP_Download_USART
         }
 
 
-        //drow original data
-        void drow_original_data()
+        //draw original data
+        void draw_original_data()
         {
             // Both halves of the run are plotted, so array needs at least 512 * _npp rows; _npp =
             // 4 needs 2048.
@@ -137,7 +137,7 @@ namespace IAP_Download_USART
 
         }
 
-        //drow compensated data
+        //draw compensated data
         void Cal_calibrate()
         {
             int _halfPoints = CompensationPoints * _npp;
