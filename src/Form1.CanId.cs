@@ -8,13 +8,13 @@ namespace IAP_Download_USART
 	{
 		private void button13_Click(object sender, EventArgs e)
 		{
-			byte[] cmd={170, 0, 0, 85};
-			// Masking to 7 bits keeps the checked cast in range, so 200 becomes 72. Empty or
+			byte[] cmd={0xAA, 0x00, 0x00, 0x55};
+			// Masking to 7 bits keeps the cast in range, so 200 becomes 72. Empty or
 			// non-numeric text makes Parse throw: the message is shown and nothing is sent.
 			try
 			{
-				cmd[1]=checked((byte)(uint.Parse(this.SlaveID.Text)&127u));
-				cmd[2]=checked((byte)(uint.Parse(this.MasterID.Text)&127u));
+				cmd[1]=(byte)(uint.Parse(this.SlaveID.Text)&127u);
+				cmd[2]=(byte)(uint.Parse(this.MasterID.Text)&127u);
 			}
 			catch
 			{

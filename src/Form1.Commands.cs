@@ -27,9 +27,9 @@ namespace IAP_Download_USART
                 Thread.Sleep(200);
                 this.serialPort.Write("s");
                 Thread.Sleep(200);
-                // The buffer is BytesToRead plus 0x400 because Read asks for BytesToRead again. Up
+                // The buffer is BytesToRead plus 1024 because Read asks for BytesToRead again. Up
                 // to 1024 bytes that arrive between the two queries still fit.
-                byte[] flushBuffer = new byte[this.serialPort.BytesToRead + 0x400];
+                byte[] flushBuffer = new byte[this.serialPort.BytesToRead + 1024];
                 // Mono's Read waits for data even for 0 bytes and then throws TimeoutException.
                 if (this.serialPort.BytesToRead > 0)
                 this.serialPort.Read(flushBuffer, 0, this.serialPort.BytesToRead);
@@ -38,16 +38,16 @@ namespace IAP_Download_USART
                 // trailing bytes are written before the payload is copied in, so the struct must
                 // be at least 64 bytes (2 header + 60 payload + 2 trailer) or the 60-byte copy
                 // would overwrite the flag.
-                byte[] packet = new byte[Marshal.SizeOf<CAL_PKG_DATA>(default(CAL_PKG_DATA))];
+                byte[] packet = new byte[Marshal.SizeOf<CAL_PKG_DATA>()];
                 packet[0] = 0x55;
                 packet[1] = 100;
                 packet[packet.Length - 2] = 15;
                 packetIndex = 0;
                 // Sends 18 packets, index 0..17. Packets 0..16 carry 60 table bytes each, and
                 // packet 17 carries the last 4, so 17*60+4 = 1024 bytes of lut are read in all.
-                while (packetIndex < 0x12)
+                while (packetIndex < 18)
                 {
-                    if (packetIndex == 0x11)
+                    if (packetIndex == 17)
                     { //DAT
                         // The final packet holds lut bytes 1020..1023 at offset 2 and eoffset at
                         // offset 6. Bytes from offset 10 up to the trailer still hold packet 16's
@@ -60,7 +60,7 @@ namespace IAP_Download_USART
                     {
                         System.Buffer.BlockCopy(this.lut, packetIndex * 60, packet, 2, 60);
                     }
-                    if (packetIndex == 0x11) //end flag
+                    if (packetIndex == 17) //end flag
                     { packet[packet.Length - 2] = 2; }
 
                     // The last byte is the packet index, and the device must echo it back in the
@@ -72,7 +72,7 @@ namespace IAP_Download_USART
                     int waitCount = 0;
                     // Polls about once per millisecond for the 2-byte acknowledgement and gives up
                     // after 31 polls: a timed message box is shown once and the transfer ends.
-                    while ((this.serialPort.BytesToRead < ackLength) && (waitCount < 0x1f))
+                    while ((this.serialPort.BytesToRead < ackLength) && (waitCount < 31))
                     {
                         Thread.Sleep(1);
                         waitCount++;
@@ -80,7 +80,7 @@ namespace IAP_Download_USART
                     if (this.serialPort.BytesToRead < ackLength)
                     {
                         ShowMsg msg = new ShowMsg();
-                        msg.ShowMessageBoxTimeout("设备无应答，传输失败！！" + Environment.NewLine + "该窗口即将自动退出！", "错误提示", MessageBoxButtons.OK, 0x7d0);
+                        msg.ShowMessageBoxTimeout("设备无应答，传输失败！！" + Environment.NewLine + "该窗口即将自动退出！", "错误提示", MessageBoxButtons.OK, 2000);
                         return;
                     }
                     this.serialPort.Read(ackBuffer, 0, ackLength);
@@ -89,17 +89,17 @@ namespace IAP_Download_USART
                     if ((ackBuffer[0] != 100) || (ackBuffer[1] != packetIndex))
                     {
                         MessageBox.Show("接收失败！");
-                        byte[] discardBuffer = new byte[this.serialPort.BytesToRead + 0x400];
+                        byte[] discardBuffer = new byte[this.serialPort.BytesToRead + 1024];
                         // Mono's Read waits for data even for 0 bytes and then throws TimeoutException.
                         if (this.serialPort.BytesToRead > 0)
                         this.serialPort.Read(discardBuffer, 0, this.serialPort.BytesToRead);
                         return;
                     }
-                    else if (packetIndex == 0x11)
+                    else if (packetIndex == 17)
                     {
                         MessageBox.Show("传输成功！");
                     }
-                    packetIndex = (byte)(packetIndex + 1);
+                    packetIndex++;
                 }
             }
             else
@@ -210,7 +210,7 @@ namespace IAP_Download_USART
                 while (_listening) ;
                 if (this.serialPort.IsOpen && this.serialPort.BytesToRead > 0)
                 {
-                    byte[] buffer = new byte[this.serialPort.BytesToRead + 0x400];
+                    byte[] buffer = new byte[this.serialPort.BytesToRead + 1024];
                     this.serialPort.Read(buffer, 0, this.serialPort.BytesToRead);
                 }
                 if (!this.serialPort.IsOpen)
@@ -226,7 +226,7 @@ namespace IAP_Download_USART
 
                 //清空缓存
                 Thread.Sleep(20);
-                byte[] buffer_empty = new byte[this.serialPort.BytesToRead + 0x400];
+                byte[] buffer_empty = new byte[this.serialPort.BytesToRead + 1024];
                 this.serialPort.Read(buffer_empty, 0, this.serialPort.BytesToRead);
 
                 byte[] cmd = new byte[] { 0x55, 0x66, 0xaa };
@@ -343,7 +343,7 @@ namespace IAP_Download_USART
             }
             _WriteTuneMPFlag = true;
         }
-        private void button3_Click(object sender, EventArgs e)//Read Control Param//ok
+        private void button3_Click(object sender, EventArgs e)//Read Control Param
         {
             // A control-parameter read raises both the specific flag and the read-all flag, and
             // both are cleared together on a closed port.
@@ -372,7 +372,7 @@ namespace IAP_Download_USART
         }
 
 
-        private void button4_Click(object sender, EventArgs e)//Write Control Param//ok
+        private void button4_Click(object sender, EventArgs e)//Write Control Param
         {
             if (!serialPort.IsOpen)
             {
@@ -547,7 +547,7 @@ namespace IAP_Download_USART
         {
             float span = x_max - x_min;
             float offset = x_min;
-            return (ushort)((x - offset) * ((float)((1 << bits) - 1)) / span);
+            return (ushort)((x - offset) * ((1 << bits) - 1) / span);
         }
         /// <summary>
         /// Reverse of float_to_uint. Example: 2047 with range -10..10 and 12 bits gives
@@ -557,7 +557,7 @@ namespace IAP_Download_USART
         {
             float span = x_max - x_min;
             float offset = x_min;
-            return ((float)x_int) * span / ((float)((1 << bits) - 1)) + offset;
+            return x_int * span / ((1 << bits) - 1) + offset;
         }
 
         private void CANSend_CheckedChanged(object sender, EventArgs e)
@@ -610,7 +610,7 @@ namespace IAP_Download_USART
                 {
                     this._canCtrlFlag = 1;
                     this._canSendInterval = ushort.Parse(this.SendInterval.Text);
-                    this.tocan.SendToCanData(this.serialPort, _cansendata, this.SlaveID.Text, 0x3e8, true);
+                    this.tocan.SendToCanData(this.serialPort, _cansendata, this.SlaveID.Text, 1000, true);
                     this._cansendflag = true;
                     this.SendCAN.Text = "停止";
                     this.SendCAN.BackColor = Color.LightGreen;

@@ -431,7 +431,7 @@ namespace IAP_Download_USART
                                 // stop the device's current command and put it in motor debug mode
                                 // before the binary request.
                                 txbuf[0] = 0x1B;//进入调试模式
-                                serialPort.Write(txbuf, 0, 1); ;
+                                serialPort.Write(txbuf, 0, 1);
                                 Thread.Sleep(20);
                                 serialPort.Write("s");//发送命令给单片机,进入电机调试模式
                                 Thread.Sleep(20);
@@ -507,7 +507,7 @@ namespace IAP_Download_USART
                             {
                                 byte[] txbuff = new byte[2];
                                 txbuff[0] = 0x1B;//发送命令给单片机使其终止执行原来的命令
-                                serialPort.Write(txbuff, 0, 1); ;
+                                serialPort.Write(txbuff, 0, 1);
                                 Thread.Sleep(20);
                                 serialPort.Write("s");//发送命令给单片机,进入电机调试模式
                                 Thread.Sleep(20);
@@ -580,7 +580,7 @@ namespace IAP_Download_USART
 
                                 byte[] txbuf = new byte[2];
                                 txbuf[0] = 0x1B;//进入调试模式
-                                serialPort.Write(txbuf, 0, 1); ;
+                                serialPort.Write(txbuf, 0, 1);
                                 Thread.Sleep(20);
                                 serialPort.Write("s");//发送命令给单片机,进入电机调试模式
                                 Thread.Sleep(20);
@@ -736,7 +736,7 @@ namespace IAP_Download_USART
                                 WriteALLMPThread.Start();
                                 byte[] txbuff1 = new byte[2];
                                 txbuff1[0] = 0x1B;//发送命令给单片机使其终止执行原来的命令
-                                serialPort.Write(txbuff1, 0, 1); ;
+                                serialPort.Write(txbuff1, 0, 1);
                                 // This exchange waits 400 ms after each mode command instead of
                                 // the 20 ms used elsewhere.
                                 Thread.Sleep(400);
@@ -881,7 +881,7 @@ namespace IAP_Download_USART
                                 WriteALLMPThread.Start();
                                 byte[] txbuff1 = new byte[2];
                                 txbuff1[0] = 0x1B;//发送命令给单片机使其终止执行原来的命令
-                                serialPort.Write(txbuff1, 0, 1); ;
+                                serialPort.Write(txbuff1, 0, 1);
                                 Thread.Sleep(20);
                                 serialPort.Write("s");//发送命令给单片机,进入电机调试模式
                                 Thread.Sleep(20);

@@ -329,13 +329,10 @@ namespace IAP_Download_USART
                                     readFileStream = list;
 
                                     long nLen_FC = 2048;
-                                    int nCount_FileNumber_p3;
 
                                     // Number of 2048-byte blocks, rounded up. For example, a
                                     // 5000-byte image gives 3 blocks, the last one partly filled.
-                                    // Dividing by 1 leaves the value unchanged.
-                                    nCount_FileNumber_p3 = (int)Math.Ceiling((Double)length / (double)1 / (Double)nLen_FC);
-                                    nCount_FileNumber = nCount_FileNumber_p3;
+                                    nCount_FileNumber = (int)Math.Ceiling((double)length / nLen_FC);
                                 }
                                 else
                                 {
@@ -349,10 +346,8 @@ namespace IAP_Download_USART
                                     readFileStream = list;
 
                                     long nLen_FC = 2048;
-                                    int nCount_FileNumber_p3;
 
-                                    nCount_FileNumber_p3 = (int)Math.Ceiling((Double)length / (double)1 / (Double)nLen_FC);
-                                    nCount_FileNumber = nCount_FileNumber_p3;
+                                    nCount_FileNumber = (int)Math.Ceiling((double)length / nLen_FC);
                                 }
                             }
                         }

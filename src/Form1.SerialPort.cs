@@ -188,7 +188,7 @@ namespace IAP_Download_USART
             // be longer than 65535 bytes, because the length is held in a ushort.
             ushort command = (ushort)sendBytes.Length;
             byte pack_len = 5;
-            int frame_len = (int)pack_len + command + 1;
+            int frame_len = pack_len + command + 1;
             byte[] databuf = new byte[frame_len];
             /* 打头标志 */
             databuf[0] = 0x23;
@@ -200,9 +200,9 @@ namespace IAP_Download_USART
             databuf[3] = (byte)(command % 256);
             /* 数据长度高字节 */
             databuf[4] = (byte)(command / 256);
-            Buffer.BlockCopy(sendBytes, 0, databuf, pack_len, (int)command);
+            Buffer.BlockCopy(sendBytes, 0, databuf, pack_len, command);
             //校验CRC处理
-            databuf[frame_len - 1] = (byte)CRC_8(sendBytes, command);
+            databuf[frame_len - 1] = CRC_8(sendBytes, command);
             return databuf;
         }
 
@@ -553,7 +553,7 @@ namespace IAP_Download_USART
             string restr = "";
             while (Data.Length > 0)
             {
-                TData = Conversion.Hex(Strings.Asc(Data.Substring(0, 1).ToString()));
+                TData = Conversion.Hex(Strings.Asc(Data.Substring(0, 1)));
                 Data = Data.Substring(1, Data.Length - 1);
                 // Single hex digits are padded to two, and every byte is followed by a space. For
                 // example, "AB" gives "41 42 ".
@@ -964,7 +964,7 @@ namespace IAP_Download_USART
                                                                                     lock (serialPortRxFIFO)
                                                                                     {
                                                                                         serialPortRxFIFO.WriteBuffer(_buf, 0, _towrite);
-                                                                                        TmpStr += Encoding.Default.GetString(_buf, 0, (int)_towrite);
+                                                                                        TmpStr += Encoding.Default.GetString(_buf, 0, _towrite);
                                                                                     }
                                                                                 }
                                                                             }

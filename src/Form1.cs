@@ -269,10 +269,7 @@ namespace IAP_Download_USART
         /// </summary>
         string[,] array = new string[1024 * 50, 5];
 
-        /// <summary>
-        /// lut holds 256 entries, the same count as CompensationPoints.
-        /// </summary>
-        float[] lut = new float[256];
+        float[] lut = new float[CompensationPoints];
 
         //界面控件
         private System.ComponentModel.IContainer components;

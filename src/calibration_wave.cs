@@ -50,7 +50,7 @@ namespace IAP_Download_USART
         /// lut must keep CompensationPoints entries, because the indexing below treats 255 as the
         /// last slot.
         /// </summary>
-        float[] lut = new float[256];
+        float[] lut = new float[CompensationPoints];
         /// <summary>
         /// Each row of array must hold at least four numeric columns: three angles in radians and
         /// an integer code. Parsing uses the current culture and throws on bad text. Both steps run
@@ -164,11 +164,11 @@ namespace IAP_Download_USART
             _PS_OFFSET = PSBias % (2 * PI);
             if (E_OFFSET < -PI)
             {
-                E_OFFSET = E_OFFSET + (float)(2 * Math.PI);
+                E_OFFSET = E_OFFSET + 2 * PI;
             }
             if (E_OFFSET > PI)
             {
-                E_OFFSET = E_OFFSET - (float)(2 * Math.PI);
+                E_OFFSET = E_OFFSET - 2 * PI;
             }
 
 
@@ -288,16 +288,16 @@ namespace IAP_Download_USART
                 // lie within one turn outside that range.
                 if (PostCalAngle[i] < 0)
                 {
-                    PostCalAngle[i] = (float)(PostCalAngle[i] + 360);
+                    PostCalAngle[i] = PostCalAngle[i] + 360;
                 }
                 if (PostCalAngle[i] > 360)
                 {
-                    PostCalAngle[i] = (float)(PostCalAngle[i] - 360);
+                    PostCalAngle[i] = PostCalAngle[i] - 360;
                 }
-                if ((float)RawAngle[i] > 360)
-                    RawAngle[i] = (float)(RawAngle[i] - 360);
+                if (RawAngle[i] > 360)
+                    RawAngle[i] = RawAngle[i] - 360;
                 if (RawAngle[i] < 0)
-                    RawAngle[i] = (float)(RawAngle[i] + 360);
+                    RawAngle[i] = RawAngle[i] + 360;
             }
 
             x7.Clear();
@@ -311,7 +311,7 @@ namespace IAP_Download_USART
                 x7.Add(i);
                 y7.Add(PostCalAngle[i]);
                 x8.Add(i);
-                y8.Add((float)RawAngle[i]);
+                y8.Add(RawAngle[i]);
                 x9.Add(i);
                 y9.Add(float.Parse(array[i, 0])*57.3f);
             }
